@@ -1,4 +1,4 @@
-// The engine's part for src/Player.cs: it loads the level scene and plays its frames.
+// The engine's part: it loads the level and plays its frames.
 using System.Threading;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -17,7 +17,7 @@ public static class Level {
         return player;
     }
 
-    // Plays an input line's frame (see README); returns the object it names.
+    // Plays an input line's frame; returns the object it names.
     public static GameObject Frame(GameObject player, string line) {
         string[] words = line.Split(' ');
         GameObject other = new GameObject { name = words.Length > 1 ? words[1] : "" };

@@ -1,4 +1,4 @@
-// The start: it plays a frame for each line of standard input and prints the state.
+// The start: plays a frame for each input line and prints the state.
 using System;
 using UnityEngine;
 using UnityEngine.SceneManagement;

@@ -11,6 +11,7 @@ public class Player : MonoBehaviour {
     private int playerColor = -1;
     private bool isMoving;
     private bool grounded = true;
+    private int levelContacts;
     private int motorSpeed = 1000;
 
     
@@ -79,6 +80,7 @@ public class Player : MonoBehaviour {
         // "LevelKiller" also contains "Level", so a hazard sets grounded too, after Die has asked
         // for the reload.
         if (other.gameObject.name.Contains("Level")) {
+            levelContacts += 1;
             grounded = true;
         }
 
@@ -88,7 +90,8 @@ public class Player : MonoBehaviour {
         
         if (other.gameObject.name.Contains("Level"))
         {
-            grounded = false;
+            levelContacts -= 1;
+            grounded = levelContacts > 0;
         }
 
 

@@ -1,5 +1,4 @@
-// A plain stand-in for the Unity engine, which can't be had here: only what src/Player.cs and the start call.
-using System;
+// A plain stand-in for the Unity engine: only what src/Player.cs and the start call.
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -34,7 +33,7 @@ namespace UnityEngine {
     public class Component : Object {
         public GameObject gameObject;
 
-        public T GetComponent<T>() { return gameObject.GetComponents<T>().FirstOrDefault(); }
+        public T GetComponent<T>() { return GetComponents<T>().FirstOrDefault(); }
         public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
     }
 
@@ -52,10 +51,10 @@ namespace UnityEngine {
 
     public class WheelJoint2D : Component { public bool useMotor; public JointMotor2D motor; }
 
-    public static class Debug { public static void Log(object message) { Console.WriteLine(message); } }
+    public static class Debug { public static void Log(object message) { System.Console.WriteLine(message); } }
 
     public static class Input {
-        public static bool tapped; // set by the player loop
+        public static bool tapped; // set by Level.Frame
         public static bool GetMouseButtonDown(int button) { return button == 0 && tapped; }
     }
 
@@ -72,7 +71,7 @@ namespace UnityEngine.SceneManagement {
 
     public static class SceneManager {
         public static Scene activeScene;
-        public static int? loadedScene; // read and cleared by the player loop
+        public static int? loadedScene; // cleared by Level.Load
 
         public static Scene GetActiveScene() { return activeScene; }
         public static void LoadScene(int sceneBuildIndex) { loadedScene = activeScene.buildIndex = sceneBuildIndex; }

@@ -27,6 +27,9 @@ public class PlayerTests {
 
     [Fact]
     public void Drive() {
+        Play("hit Level");
+        Play("hit Level");
+        Play("leave Level");
         Play("tap");
         AssertMotors(-2000);
         Assert.Equal(8000, player.GetComponents<WheelJoint2D>()[1].motor.maxMotorTorque);
